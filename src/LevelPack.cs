@@ -741,7 +741,7 @@ public class LevelPack : MonoBehaviour
 	/// <summary>
 	/// A missing key is written as 0 and saved, so later reads find it.
 	/// </summary>
-	int GetPlayerSetting(string key)
+	public static int GetPlayerSetting(string key)
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
@@ -843,7 +843,7 @@ public class LevelPack : MonoBehaviour
 	/// <summary>
 	/// Both selection helpers write SelectedLevelPackIndex and SelectedPackIndex and save at once.
 	/// </summary>
-	void SetSelectedSubLevel(int _LevelPackIndex, int PackIndex, int SubLevelIndex)
+	public static void SetSelectedSubLevel(int _LevelPackIndex, int PackIndex, int SubLevelIndex)
 	{
 		PlayerPrefs.SetInt("SelectedLevelPackIndex", _LevelPackIndex);
 		PlayerPrefs.SetInt("SelectedPackIndex", PackIndex);
@@ -852,7 +852,7 @@ public class LevelPack : MonoBehaviour
 		PlayerPrefs.Save();
 	}
 
-	void SetSelectedPack(int _LevelPackIndex, int PackIndex)
+	public static void SetSelectedPack(int _LevelPackIndex, int PackIndex)
 	{
 		PlayerPrefs.SetInt("SelectedLevelPackIndex", _LevelPackIndex);
 		PlayerPrefs.SetInt("SelectedPackIndex", PackIndex);

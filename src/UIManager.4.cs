@@ -5,7 +5,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using KHD;
+using TORVONO;
 using System.Linq;
 
 public partial class UIManager : MonoBehaviour
@@ -298,7 +298,7 @@ public partial class UIManager : MonoBehaviour
 
     public void ShowRewardedAd(bool freeCoinsReward = false)
     {
-        AdManager.ShowRewardedAd(true);
+        AdManager.ShowRewardedAd(freeCoinsReward);
     }
 
     public void RewardAdCoins(bool IsFreeCoinsReward = false)

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using KHD;
+using TORVONO;
 using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
@@ -441,10 +441,7 @@ public partial class UIManager : MonoBehaviour
 
             WinGame();
 
-            if (!IsAllCurrentPackCompleted && IsPackCompleted(pLevelPack, pPack))
-            {
-                this.wasCurrentPackCompleted = true;
-            }
+            this.wasCurrentPackCompleted = !IsAllCurrentPackCompleted && IsPackCompleted(pLevelPack, pPack);
         }
         else
         {
