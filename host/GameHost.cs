@@ -385,7 +385,7 @@ public class GameHost
         {
             TextMeshProUGUI progress = row.LevelTitleContainer.activeSelf ? row.LevelProgress : row.LevelProgressComplete;
             string[] states = Enumerable.Range(1, 5).Select(i => State(row.transform.Find("pack" + i), "SelectedFlagComplete")).ToArray();
-            view.AppendLine(row.LevelPackIndex + " " + UI.LevelTitles[row.LevelPackIndex - 1] + " " + progress.text + ": " + string.Join(" ", states));
+            view.AppendLine(row.LevelPackIndex + ": " + UI.LevelTitles[row.LevelPackIndex - 1] + " " + progress.text + ": " + string.Join(" ", states));
         }
         LevelPack open = OpenLevelPack();
         if (open != null)
