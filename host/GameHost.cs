@@ -83,8 +83,6 @@ public class GameHost
         GameObject shop = Make("Shop", canvas, typeof(ShopManager), typeof(IAPListener));
 
         UI = Make("UIManager", canvas).AddComponent<UIManager>();
-        foreach (string text in new[] { "PlayButtonText", "CollectButtonText", "CollectDoubleButtonText", "CollectDoubleButtonSmallText", "NavLabel", "CoinText", "TutorialPanelText", "ValidWordCount", "QuoteContent", "ProgressLabel", "DebugLogText" })
-            Make(text, canvas, typeof(TextMeshProUGUI));
         UI.dbManager = Make("Database", canvas).AddComponent<SimpleSQL.SimpleSQLManager>();
         UI.dbManager.databaseScript = Path.Combine(AppContext.BaseDirectory, "Data", "Game.sql");
         foreach (string sound in new[] { "SoundManager", "SoundManagerTwo", "SoundManagerThree" })

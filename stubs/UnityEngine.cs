@@ -15,8 +15,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:0.##}, {y:0.##})";
@@ -83,7 +81,7 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) => Math.Clamp(v, min, max);
     }
 
-    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
 
     public static class Application
     {
@@ -155,12 +153,9 @@ namespace UnityEngine
         internal static void Reload() => values = null;
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetInt(string key, int value) => Values[key] = "i" + value;
-        public static void SetFloat(string key, float value) => Values[key] = "f" + value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         public static void SetString(string key, string value) => Values[key] = "s" + value;
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Values.TryGetValue(key, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : defaultValue;
         public static void DeleteKey(string key) => Values.Remove(key);
@@ -284,8 +279,6 @@ namespace UnityEngine
             Engine.Step(c);
             return c;
         }
-
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Transform : Component
@@ -315,11 +308,6 @@ namespace UnityEngine
                 position = world;
             }
         }
-
-        public void SetParent(Transform p, bool keepWorld = true) { parent = p; }
-
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         /// <summary>Direct children only.</summary>
         public Transform Find(string n) => children.FirstOrDefault(t => t.name == n);
@@ -375,15 +363,13 @@ namespace UnityEngine
         Vector3[] points = new Vector3[0];
         public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
         public void SetPositions(Vector3[] p) { points = (Vector3[])p.Clone(); }
-        public Vector3 GetPosition(int i) => points[i];
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
         public void PlayOneShot(AudioClip c) { }
     }
 
