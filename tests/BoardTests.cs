@@ -42,9 +42,12 @@ public class BoardTests
         game.Do("spell ATE");
         Assert.Equal(305, game.Coins);
         Assert.Equal("star", game.Line("moved"));
+        game.Do("spell ETA");
+        Assert.Equal(310, game.Coins);
+        Assert.Equal("2", game.Line("extra words"));
         game.Do("spell AET");
-        Assert.Equal(305, game.Coins);
-        Assert.Equal("1", game.Line("extra words"));
+        Assert.Equal(310, game.Coins);
+        Assert.Equal("2", game.Line("extra words"));
         Assert.Equal(new[] { "+", "###", "#" }, game.Board);
     }
 
@@ -60,6 +63,15 @@ public class BoardTests
         Assert.Equal(50, game.Coins);
         Assert.Single(string.Concat(game.Board), char.IsLower);
         Assert.Equal("store", game.Line("panel"));
+    }
+
+    [Fact]
+    public void AHintThatRevealsTheLastLetterFindsTheWord()
+    {
+        Play game = Play.First();
+        game.Do("spell TEA", "HintButtonMouseDown", "HintButtonMouseUp", "HintButtonMouseDown", "HintButtonMouseUp");
+        Assert.Equal(100, game.Coins);
+        Assert.Equal("1/5 Levels Complete", game.Line("level complete"));
     }
 
     [Fact]
