@@ -80,7 +80,7 @@ public class GameHost
         canvas = Make("Canvas", null).transform;
         Make("CopyrightCC", canvas, typeof(TextMeshProUGUI));
         Make("PlayButtonImage", canvas, typeof(Image));
-        GameObject shop = Make("Shop", canvas, typeof(ShopManager), typeof(IAPListener));
+        Make("Shop", canvas, typeof(ShopManager), typeof(IAPListener));
 
         UI = Make("UIManager", canvas).AddComponent<UIManager>();
         UI.dbManager = Make("Database", canvas).AddComponent<SimpleSQL.SimpleSQLManager>();
@@ -125,8 +125,6 @@ public class GameHost
         GameObject tile = Make("LetterTile", null, typeof(SpriteRenderer));
         LetterTile script = tile.AddComponent<LetterTile>();
         script.UIStateManager = UI;
-        foreach (string part in new[] { "LetterImage", "LetterHintBorder", "HeartImage", "HeartImageOutline", "ButterflyCoin", "Shadow" })
-            Make(part, tile.transform, typeof(SpriteRenderer));
         Wire(script, tile.transform);
         return Engine.MakePrefab(tile);
     }
@@ -178,9 +176,9 @@ public class GameHost
     /// Runs frames until no coroutine waits and every tween has ended (a pulse that goes on by
     /// itself aside), noting the tiles and the star that moved meanwhile.
     /// </summary>
-    public void Settle(float atMostSeconds = 60f)
+    void Settle()
     {
-        float end = Time.time + atMostSeconds;
+        float end = Time.time + 60f;
         do
         {
             Dictionary<LetterTile, Vector3> tiles = Tiles().ToDictionary(t => t, t => t.transform.position);
@@ -192,7 +190,7 @@ public class GameHost
         while ((DOTween.IsBusy || Engine.CoroutineCount > 0) && Time.time < end);
     }
 
-    public void Wait(float seconds)
+    void Wait(float seconds)
     {
         float end = Time.time + seconds;
         while (Time.time < end) Engine.Frame();
@@ -382,7 +380,7 @@ public class GameHost
         foreach (LevelPack row in LevelPacks)
         {
             TextMeshProUGUI progress = row.LevelTitleContainer.activeSelf ? row.LevelProgress : row.LevelProgressComplete;
-            string[] states = Enumerable.Range(1, 5).Select(i => State(row.transform.Find("pack" + i), "SelectedFlagComplete")).ToArray();
+            string[] states = Enumerable.Range(1, 5).Select(i => State(row.transform.Find("pack" + i))).ToArray();
             view.AppendLine(row.LevelPackIndex + ": " + UI.LevelTitles[row.LevelPackIndex - 1] + " " + progress.text + ": " + string.Join(" ", states));
         }
         LevelPack open = OpenLevelPack();
@@ -390,14 +388,14 @@ public class GameHost
         {
             Transform levels = open.subLevel1.transform.parent;
             view.AppendLine("sub-levels " + open.SubLevelContainer.Find("PackNumber").GetComponent<TextMeshProUGUI>().text + ": "
-                + string.Join(" ", Enumerable.Range(1, 5).Select(i => State(levels.Find("subLevel" + i), null))));
+                + string.Join(" ", Enumerable.Range(1, 5).Select(i => State(levels.Find("subLevel" + i)))));
         }
     }
 
-    static string State(Transform item, string selectedComplete)
+    static string State(Transform item)
     {
         bool Shown(string part) => item.Find(part) is Transform t && t.gameObject.activeSelf;
         string state = Shown("LockIcon") ? "locked" : Shown("CircleComplete") ? "complete" : "open";
-        return state + (Shown("SelectedFlag") || (selectedComplete != null && Shown(selectedComplete)) ? "*" : "");
+        return state + (Shown("SelectedFlag") || Shown("SelectedFlagComplete") ? "*" : "");
     }
 }
