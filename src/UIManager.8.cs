@@ -133,6 +133,19 @@ public partial class UIManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The key of the level in play.
+    /// </summary>
+    string SavedStateKey(string state)
+    {
+        return SavedStateKey(state, CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex);
+    }
+
+    List<string> ReadSavedState(string key)
+    {
+        return PlayerPrefs.GetString(key).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+    }
+
+    /// <summary>
     /// Keeps the board of the level in play: a tile as "x-y-revealed-hinted-hintable-floater-
     /// lastTile-butterfly", a word as "WORD-Y" or "WORD-N".
     /// </summary>
@@ -151,21 +164,19 @@ public partial class UIManager : MonoBehaviour
 
         List<string> words = CurrentLevel.WordsToFind.Select(w => w.WordText + "-" + (w.IsWordFound ? "Y" : "N")).ToList();
 
-        PlayerPrefs.SetString(SavedStateKey("BoardState", CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex), string.Join(",", tiles));
-        PlayerPrefs.SetString(SavedStateKey("WordsState", CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex), string.Join(",", words));
+        PlayerPrefs.SetString(SavedStateKey("BoardState"), string.Join(",", tiles));
+        PlayerPrefs.SetString(SavedStateKey("WordsState"), string.Join(",", words));
         PlayerPrefs.Save();
     }
 
     List<string> GetSavedBoardState(int levelPackIndex, int packIndex, int subLevelIndex)
     {
-        string state = PlayerPrefs.GetString(SavedStateKey("BoardState", levelPackIndex, packIndex, subLevelIndex));
-        return state.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+        return ReadSavedState(SavedStateKey("BoardState", levelPackIndex, packIndex, subLevelIndex));
     }
 
     List<string> GetSavedWordsState()
     {
-        string state = PlayerPrefs.GetString(SavedStateKey("WordsState", CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex));
-        return state.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+        return ReadSavedState(SavedStateKey("WordsState"));
     }
 
     /// <summary>
@@ -173,8 +184,8 @@ public partial class UIManager : MonoBehaviour
     /// </summary>
     void ClearSavedBoardState()
     {
-        PlayerPrefs.DeleteKey(SavedStateKey("BoardState", CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex));
-        PlayerPrefs.DeleteKey(SavedStateKey("WordsState", CurrentLevel.LevelPackIndex, CurrentLevel.PackIndex, CurrentLevel.SubLevelIndex));
+        PlayerPrefs.DeleteKey(SavedStateKey("BoardState"));
+        PlayerPrefs.DeleteKey(SavedStateKey("WordsState"));
         PlayerPrefs.Save();
     }
 }

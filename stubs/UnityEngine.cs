@@ -184,16 +184,9 @@ namespace UnityEngine
         /// <summary>Removed at the end of the frame.</summary>
         public static void Destroy(Object o) { if (!(o is null)) Engine.toDestroy.Add(o); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
-            GameObject copy = Engine.Copy(source);
-            return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
-        }
-
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = Instantiate(original);
+            GameObject copy = Engine.Copy(original);
             copy.transform.position = position;
             return copy;
         }
