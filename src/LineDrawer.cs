@@ -75,14 +75,13 @@ public class LineDrawer : MonoBehaviour
     {
         if (UIStateManager.LoadedGameFromSavedState)
         {
-            // Input is ignored during the first part of each minute of UIStateManager.time, 0.3
-            // seconds after loading a saved game and 2.3 seconds otherwise, e.g. time 61.0 gives
-            // 1.0, which blocks a new game but not a loaded one.
-            if (UIStateManager.time % 60 < 0.3f) return;
+            // Input is ignored at the start of a level (UIStateManager.time counts from it), 0.3
+            // seconds after loading a saved game and 2.3 seconds otherwise.
+            if (UIStateManager.time < 0.3f) return;
         }
         else
         {
-            if (UIStateManager.time % 60 < 2.3f) return;
+            if (UIStateManager.time < 2.3f) return;
         }
         
         if (UIStateManager.IsHinting) return;

@@ -139,9 +139,9 @@ public partial class UIManager : MonoBehaviour
 				return;
 			}
 
-			// time is used modulo 60, so presses in the first 2.3 seconds of each minute of it are
-			// ignored, in both press and release.
-			float timeInt = time % 60;
+			// time counts from the level start, so presses in its first 2.3 seconds are ignored, in
+			// both press and release.
+			float timeInt = time;
 
 			if (timeInt < 2.3f) {
 				return;
@@ -178,7 +178,7 @@ public partial class UIManager : MonoBehaviour
 				return;
 			}
 
-			float timeInt = time%60;
+			float timeInt = time;
 
 			if(timeInt < 2.3f) {
 				return;

@@ -56,7 +56,7 @@ public class BoardTests
     {
         Play game = Play.At(1, 1, 3, coins: 150);
         game.Enter();
-        game.Do("HintButtonMouseDown", "HintButtonMouseUp");
+        game.Do("wait " + (int)(61 - game.Host.UI.time), "HintButtonMouseDown", "HintButtonMouseUp");
         Assert.Equal(50, game.Coins);
         Assert.Single(string.Concat(game.Board), char.IsLower);
         game.Do("HintButtonMouseDown", "HintButtonMouseUp");

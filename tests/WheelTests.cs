@@ -16,6 +16,12 @@ public class WheelTests
         game.Do("drag A", "release");
         Assert.Null(game.Line("spelled"));
         Assert.Equal(new[] { "T", "E+#", "A" }, game.Board);
+
+        // A minute into the level, letting go still checks the word.
+        game = Play.First();
+        game.Do("wait " + (int)(59 - game.Host.UI.time), "drag TEA");
+        game.Do("wait " + (int)(61 - game.Host.UI.time), "release");
+        Assert.Equal(new[] { "T", "E+#", "A" }, game.Board);
     }
 
     [Fact]
