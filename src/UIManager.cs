@@ -237,21 +237,21 @@ public partial class UIManager : MonoBehaviour {
       if(screenAspect > 0.65f)
       {
         SetTabletScaling(0.9f);
+        copyrightLabel.DOAnchorPosY(0f, 0f);
+        aspectRatioReturn = "2/3";
       }
-      copyrightLabel.DOAnchorPosY(0f, 0f);
-      aspectRatioReturn = "2/3";
       if(screenAspect > 0.74f)
       {
         SetTabletScaling(0.80f);
+        copyrightLabel.DOAnchorPosY(-70f, 0f);
+        aspectRatioReturn = "3/4";
       }
-      copyrightLabel.DOAnchorPosY(-70f, 0f);
-      aspectRatioReturn = "3/4";
       if(screenAspect > 0.79f)
       {
         SetTabletScaling(0.76f);
+        copyrightLabel.DOAnchorPosY(-100f, 0f);
+        aspectRatioReturn = "4/5";
       }
-      copyrightLabel.DOAnchorPosY(-100f, 0f);
-      aspectRatioReturn = "4/5";
     }
   }
   public void SetTabletScaling(float scale = 0.8f)
