@@ -184,9 +184,8 @@ public partial class UIManager : MonoBehaviour
             yield return null;
         }
 
-        // Funds are added only when fraction goes past 1; a run that ends with fraction exactly 1
-        // lands the coin but pays nothing.
-        if (fraction > 1f)
+        // The loop ends once fraction reaches 1, so the coin has landed and is paid.
+        if (fraction >= 1f)
         {
             IncreaseFunds(coinsToReward);
             SoundManager.source.PlayOneShot(SoundManager.soundClips[0]);

@@ -45,7 +45,6 @@ public partial class UIManager : MonoBehaviour
                 }
 
                 item.IsWordFound = true;
-                IncorrectTriesCount = 0;
 
                 StartCoroutine(RevealTiles(item.WordLetters));
 
@@ -85,8 +84,8 @@ public partial class UIManager : MonoBehaviour
                         return true;
                     }
 
-                    // Reached only after three or more misses since the last banner or found word;
-                    // the counter resets here so the next miss run starts from zero.
+                    // Reached only after three or more misses since the last banner; the counter
+                    // resets here so the next miss run starts from zero.
                     if (IncorrectTriesCount > 2)
                     {
                         IncorrectTriesCount = 0;
@@ -680,8 +679,6 @@ public partial class UIManager : MonoBehaviour
 
         this.QuoteContent.SetText(FinalQuote);
 
-        // Quotes of 180 to 213 characters keep whatever font size was set before, since no branch
-        // covers that range.
         if (FinalQuote.Length <= 128)
         {
             this.QuoteContent.fontSize = 25.2f;
@@ -692,7 +689,7 @@ public partial class UIManager : MonoBehaviour
             this.QuoteContent.fontSize = 20.2f;
         }
 
-        if (FinalQuote.Length >= 214)
+        if (FinalQuote.Length > 179)
         {
             this.QuoteContent.fontSize = 19f;
         }

@@ -552,10 +552,9 @@ public partial class UIManager : MonoBehaviour
             GameObject.Find("CopyrightCC").GetComponent<TextMeshProUGUI>().color = LogoContainerImage.color;
             GameObject.Find("CollectButtonImage").GetComponent<Image>().color = LogoContainerImage.color;
             GameObject.Find("CollectButtonText").GetComponent<TextMeshProUGUI>().color = new Color32(255, 255, 255, 255);
-            // The Color here is float-based, so adding 20 to an alpha of about 0.61 gives about
-            // 20.6. Unity treats that as fully opaque, so in dark mode the double-collect button
-            // is solid, not translucent.
-            GameObject.Find("CollectDoubleButtonImage").GetComponent<Image>().color = new Color(LogoContainerImage.color.r, LogoContainerImage.color.g, LogoContainerImage.color.b, LogoContainerImage.color.a + 20);
+            // The Color here is float-based, so the 20 is on the 0-255 scale of the Color32 above:
+            // in dark mode the double-collect button is a little less translucent.
+            GameObject.Find("CollectDoubleButtonImage").GetComponent<Image>().color = new Color(LogoContainerImage.color.r, LogoContainerImage.color.g, LogoContainerImage.color.b, LogoContainerImage.color.a + 20 / 255f);
             GameObject.Find("CollectDoubleButtonText").GetComponent<TextMeshProUGUI>().color = new Color32(255, 255, 255, 255);
             GameObject.Find("CollectDoubleButtonSmallText").GetComponent<TextMeshProUGUI>().color = new Color32(255, 255, 255, 255);
             ProgressMeterOutlineShadow.color = new Color32(0, 00, 0, 255);

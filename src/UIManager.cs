@@ -597,10 +597,8 @@ public partial class UIManager : MonoBehaviour {
     return value > 0;
   }
   public void SetProgressBarValue (int levelCompleted, int levelPackMaxLevels){
-    // Integer division: 1098/levelPackMaxLevels truncates before the float assignment, so with 5
-    // levels each step is 219, not 219.6, and a full pack fills 2190 instead of 2196. A zero level
-    // count throws DivideByZeroException.
-    float offsetX = 1098/levelPackMaxLevels;
+    // With 5 levels each step is 219.6, so a full pack fills 2196.
+    float offsetX = 1098f/levelPackMaxLevels;
     float offsetRealSizeDeltaStart = offsetX * (levelCompleted-1);
     float offsetRealSizeDeltaEnd = offsetX * (levelCompleted);
     // Width is doubled because the meter grows from its pivot; at level 1 of 5 the start width is
@@ -609,9 +607,9 @@ public partial class UIManager : MonoBehaviour {
   }
   public void AnimateProgress(int levelCompleted, int levelPackMaxLevels, float tweenDuration)
   {
-    // Same truncating division as SetProgressBarValue; both must use the same step or the tween
-    // start would jump away from the bar the view already shows.
-    float offsetX = 1098/levelPackMaxLevels;
+    // Same division as SetProgressBarValue; both must use the same step or the tween start would
+    // jump away from the bar the view already shows.
+    float offsetX = 1098f/levelPackMaxLevels;
     float offsetRealSizeDeltaStart = offsetX * (levelCompleted-1);
     float offsetRealSizeDeltaEnd = offsetX * (levelCompleted);
     // Snaps the meter to the previous level's width with a zero-length tween first, so the
