@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using TORVONO;
+using KHD;
 using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
@@ -176,7 +176,7 @@ public class LineDrawer : MonoBehaviour
                 {
                     ShowSecondTutorialPanel();
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Valid)");
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Valid)");
                     
                     // We found the word, completed
                     IsAnimatingLineColor = true;
@@ -203,8 +203,8 @@ public class LineDrawer : MonoBehaviour
                         
                         UIStateManager.IncreaseFunds(5);
 
-                        TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Extra)");
-                        TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Coins Rewarded - Extra Word");
+                        KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Extra)");
+                        KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Coins Rewarded - Extra Word");
                     }
                     else
                     {
@@ -213,7 +213,7 @@ public class LineDrawer : MonoBehaviour
                         {
                             if (word.ToLower() == textPreview.GetText().ToLower())
                             {
-                                TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Already Made)");
+                                KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Already Made)");
                                 
                                 // They found the same word twice
                                 foundWord = true;
@@ -228,8 +228,8 @@ public class LineDrawer : MonoBehaviour
                             
                             UIStateManager.IncreaseFunds(5);
                             
-                            TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Extra)");
-                            TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Coins Rewarded - Extra Word");
+                            KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Extra)");
+                            KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Coins Rewarded - Extra Word");
                             
                             UIStateManager.SoundManager.source.PlayOneShot(UIStateManager.SoundManager.soundClips[4]);
                             
@@ -240,7 +240,7 @@ public class LineDrawer : MonoBehaviour
                 }
                 else
                 {
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Invalid)");
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEvent("Progress - Word Made (Invalid)");
                     
                     // Wrong word :(
                     IsAnimatingLineColor = true;

@@ -5,7 +5,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using TORVONO;
+using KHD;
 using System.Linq;
 
 public partial class UIManager : MonoBehaviour

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using TORVONO;
+using KHD;
 using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;

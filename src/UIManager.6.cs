@@ -9,7 +9,7 @@ using SimpleSQL;
 using SIS;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-using TORVONO;
+using KHD;
 
 public partial class UIManager : MonoBehaviour
 {

@@ -1,10 +1,10 @@
-// Stand-ins for analytics and crash reporting (TORVONO.FlurryAnalytics with its
+// Stand-ins for analytics and crash reporting (KHD.FlurryAnalytics with its
 // SingletonCrossSceneAutoCreate<T>, AppsFlyer, Fabric): each logs what it is asked.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-namespace TORVONO
+namespace KHD
 {
     /// <summary>One instance, made on first use.</summary>
     public class SingletonCrossSceneAutoCreate<T> : MonoBehaviour where T : MonoBehaviour

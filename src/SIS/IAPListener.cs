@@ -82,7 +82,7 @@ namespace SIS
             if (!PlayerPrefs.HasKey(firstPurchaseCheck))
             {
                 PlayerPrefs.SetInt(firstPurchaseCheck, 1);
-                TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - First Purchase", new System.Collections.Generic.Dictionary<string, string>
+                KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - First Purchase", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
@@ -113,7 +113,7 @@ namespace SIS
                 case "com.telvanex.apollo14.coinsp1":
                     DBManager.IncreaseFunds("coins", 250);
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
@@ -122,7 +122,7 @@ namespace SIS
                 case "com.telvanex.apollo14.coinsp2":
                     DBManager.IncreaseFunds("coins", 800);
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
@@ -131,7 +131,7 @@ namespace SIS
                 case "com.telvanex.apollo14.coinsp3":
                     DBManager.IncreaseFunds("coins", 3000);
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
@@ -140,7 +140,7 @@ namespace SIS
                 case "com.telvanex.apollo14.coinsp4":
                     DBManager.IncreaseFunds("coins", 9000);
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
@@ -149,7 +149,7 @@ namespace SIS
                 case "com.telvanex.apollo14.coinsp5":
                     DBManager.IncreaseFunds("coins", 21000);
 
-                    TORVONO.SingletonCrossSceneAutoCreate<TORVONO.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
+                    KHD.SingletonCrossSceneAutoCreate<KHD.FlurryAnalytics>.Instance.LogEventWithParameters("Progress - Purchase Coins", new System.Collections.Generic.Dictionary<string, string>
                 {
                      { "Origin", "STORE_PANEL" }
                  });
