@@ -95,12 +95,12 @@ public class LetterTile : MonoBehaviour {
 		
 		// Each generator is seeded from a fresh Guid hash so tiles created in the same frame don't
 		// share a time-based seed and spiral in lockstep.
-		System.Random rnd2 = new System.Random(Guid.NewGuid().GetHashCode());
+		System.Random randFreq = new System.Random(Guid.NewGuid().GetHashCode());
 		// Next(1, 11) gives a spiral frequency of 1 to 10.
-		int chanceFreq = rnd2.Next(1, 11);
+		int chanceFreq = randFreq.Next(1, 11);
 
-		System.Random rand = new System.Random(Guid.NewGuid().GetHashCode());
-		int chanceDirection = rand.Next(1, 101);
+		System.Random randDirection = new System.Random(Guid.NewGuid().GetHashCode());
+		int chanceDirection = randDirection.Next(1, 101);
 
 		Vector3 spiralDirection = Vector3.forward;
 		if(chanceDirection <= 50)
@@ -248,29 +248,29 @@ public class LetterTile : MonoBehaviour {
 		// tiles so they don't land together.
 		int chanceTweenDur = randTweenDur.Next(1, 101);
 		
-		float milsecDelay = 0f;
+		float delay = 0f;
 		if(chanceTweenDur <= 25)
 		{
-			milsecDelay = 0f;
+			delay = 0f;
 		}
 
 		if(chanceTweenDur >= 26 && chanceTweenDur <= 50)
 		{
-			milsecDelay = 0.1f;
+			delay = 0.1f;
 		}
 
 		if(chanceTweenDur >= 51 && chanceTweenDur <= 75)
 		{
-			milsecDelay = 0.2f;
+			delay = 0.2f;
 		}
 
 		if(chanceTweenDur >= 76 && chanceTweenDur <= 100)
 		{
-			milsecDelay = 0.3f;
+			delay = 0.3f;
 		}
 
 
-		yield return new WaitForSeconds(milsecDelay);
+		yield return new WaitForSeconds(delay);
 
 		// This local shadows the 0.95 field, so tiles end the swirl-in at 0.97, not the 0.95 used
 		// after a reveal.
@@ -300,25 +300,25 @@ public class LetterTile : MonoBehaviour {
 			spiralTweenDur = 2.25f;
 		}
 
-		float milsecDelay = 0f;
+		float delay = 0f;
 		if(chanceTweenDur <= 25)
 		{
-			milsecDelay = 0f;
+			delay = 0f;
 		}
 
 		if(chanceTweenDur >= 26 && chanceTweenDur <= 50)
 		{
-			milsecDelay = 0.1f;
+			delay = 0.1f;
 		}
 
 		if(chanceTweenDur >= 51 && chanceTweenDur <= 75)
 		{
-			milsecDelay = 0.2f;
+			delay = 0.2f;
 		}
 
 		if(chanceTweenDur >= 76 && chanceTweenDur <= 100)
 		{
-			milsecDelay = 0.3f;
+			delay = 0.3f;
 		}
 		System.Random randDirection = new System.Random(Guid.NewGuid().GetHashCode());
 		int chanceDirection = randDirection.Next(1, 101);
@@ -330,7 +330,7 @@ public class LetterTile : MonoBehaviour {
 		System.Random randFreq = new System.Random(Guid.NewGuid().GetHashCode());
 		int chanceFreq = randFreq.Next(1, 11);
 
-		yield return new WaitForSeconds(milsecDelay);
+		yield return new WaitForSeconds(delay);
 
 		float fadeTweenDur = 1.3f;
 
@@ -805,17 +805,17 @@ public class LetterTile : MonoBehaviour {
 	{
 		// A short 0.1 s fade used for clearing the board; the object is destroyed once the tile's
 		// own renderer finishes fading.
-		float timeDelayFactor = 0.1f;
+		float fadeDuration = 0.1f;
 
-		HeartImage.DOFade (0f, timeDelayFactor);
-		HeartImageOutline.DOFade (0f, timeDelayFactor);
+		HeartImage.DOFade (0f, fadeDuration);
+		HeartImageOutline.DOFade (0f, fadeDuration);
 
-		LetterImage.DOFade (0f, timeDelayFactor);
-		LetterHintBorder.DOFade (0f, timeDelayFactor);
-		Shadow.DOFade (0f, timeDelayFactor);
-		ButterflyCoin.DOFade (0f, timeDelayFactor);
+		LetterImage.DOFade (0f, fadeDuration);
+		LetterHintBorder.DOFade (0f, fadeDuration);
+		Shadow.DOFade (0f, fadeDuration);
+		ButterflyCoin.DOFade (0f, fadeDuration);
 
-		GetComponent<SpriteRenderer>().DOFade (0f, timeDelayFactor).OnComplete(OnFadeOutDestroy);
+		GetComponent<SpriteRenderer>().DOFade (0f, fadeDuration).OnComplete(OnFadeOutDestroy);
 	}
 
 	void OnFadeOutDestroy()

@@ -343,16 +343,15 @@ public class LineDrawer : MonoBehaviour
 
     int GetNearestPosition(Vector3 point, List<Vector3> letters)
     {
-        // Despite the name this holds the smallest distance seen so far; ties keep the lower
-        // index.
-        float maxDistance = float.MaxValue;
+        // Ties keep the lower index.
+        float minDistance = float.MaxValue;
         int index = -1;
         for (int i = 0; i < letters.Count; i++)
         {
             float distance = Vector3.Distance(point, letters[i]);
-            if (distance < maxDistance)
+            if (distance < minDistance)
             {
-                maxDistance = distance;
+                minDistance = distance;
                 index = i;
             }
         }

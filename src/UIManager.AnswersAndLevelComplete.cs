@@ -435,12 +435,12 @@ public partial class UIManager : MonoBehaviour
             // Pack state and indices are captured before WinGame, which can change the selection,
             // so the check after it still refers to the pack just played.
             bool IsAllCurrentPackCompleted = IsPackCompleted(this.SelectedLevelPackIndex, this.SelectedPackIndex);
-            int pLevelPack = this.SelectedLevelPackIndex;
-            int pPack = this.SelectedPackIndex;
+            int playedLevelPackIndex = this.SelectedLevelPackIndex;
+            int playedPackIndex = this.SelectedPackIndex;
 
             WinGame();
 
-            this.wasCurrentPackCompleted = !IsAllCurrentPackCompleted && IsPackCompleted(pLevelPack, pPack);
+            this.wasCurrentPackCompleted = !IsAllCurrentPackCompleted && IsPackCompleted(playedLevelPackIndex, playedPackIndex);
         }
         else
         {
@@ -550,39 +550,38 @@ public partial class UIManager : MonoBehaviour
 
     public void ResetCollectButtons()
     {
-        float invisibleAlpha = 0f;
+        float tweenDuration = 0f;
 
         CollectButton.DOScale(0f, 0f);
         CollectDoubleButton.DOScale(0f, 0f);
 
         Color ButtonTextColorToUse = this.PlayButtonText.color;
 
-        // Despite the name, invisibleAlpha is the tween duration; with 0 every element snaps at
-        // once to alpha 1 or its target colour.
-        CollectButtonContainer.DOFade(1f, invisibleAlpha);
-        CollectButtonImage.DOColor(this.LogoContainerImage.color, invisibleAlpha);
-        CollectButtonText.DOColor(ButtonTextColorToUse, invisibleAlpha);
-        CollectCoinImage.DOFade(1f, invisibleAlpha);
-        MovingCoinImage.DOFade(1f, invisibleAlpha);
-        MovingCoinImage2.DOFade(1f, invisibleAlpha);
-        MovingCoinImage3.DOFade(1f, invisibleAlpha);
-        MovingCoinImage4.DOFade(1f, invisibleAlpha);
-        MovingCoinImage5.DOFade(1f, invisibleAlpha);
-        MovingCoinImageReference.DOFade(1f, invisibleAlpha);
+        // With a duration of 0 every element snaps at once to alpha 1 or its target colour.
+        CollectButtonContainer.DOFade(1f, tweenDuration);
+        CollectButtonImage.DOColor(this.LogoContainerImage.color, tweenDuration);
+        CollectButtonText.DOColor(ButtonTextColorToUse, tweenDuration);
+        CollectCoinImage.DOFade(1f, tweenDuration);
+        MovingCoinImage.DOFade(1f, tweenDuration);
+        MovingCoinImage2.DOFade(1f, tweenDuration);
+        MovingCoinImage3.DOFade(1f, tweenDuration);
+        MovingCoinImage4.DOFade(1f, tweenDuration);
+        MovingCoinImage5.DOFade(1f, tweenDuration);
+        MovingCoinImageReference.DOFade(1f, tweenDuration);
 
-        CollectDoubleButtonContainer.DOFade(1f, invisibleAlpha);
+        CollectDoubleButtonContainer.DOFade(1f, tweenDuration);
         // Alpha is raised by 20 on a 0..1 scale, which Unity clamps when displayed, so the double
         // button background shows fully opaque.
-        CollectDoubleButtonImage.DOColor(new Color(this.LogoContainerImage.color.r, this.LogoContainerImage.color.g, this.LogoContainerImage.color.b, (this.LogoContainerImage.color.a + 20f)), invisibleAlpha);
-        CollectDoubleButtonText.DOColor(ButtonTextColorToUse, invisibleAlpha);
-        CollectDoubleButtonSmallText.DOColor(ButtonTextColorToUse, invisibleAlpha);
-        CollectDoubleCoinImage.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDouble.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDouble2.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDouble3.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDouble4.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDouble5.DOFade(1f, invisibleAlpha);
-        MovingCoinImageDoubleReference.DOFade(1f, invisibleAlpha);
+        CollectDoubleButtonImage.DOColor(new Color(this.LogoContainerImage.color.r, this.LogoContainerImage.color.g, this.LogoContainerImage.color.b, (this.LogoContainerImage.color.a + 20f)), tweenDuration);
+        CollectDoubleButtonText.DOColor(ButtonTextColorToUse, tweenDuration);
+        CollectDoubleButtonSmallText.DOColor(ButtonTextColorToUse, tweenDuration);
+        CollectDoubleCoinImage.DOFade(1f, tweenDuration);
+        MovingCoinImageDouble.DOFade(1f, tweenDuration);
+        MovingCoinImageDouble2.DOFade(1f, tweenDuration);
+        MovingCoinImageDouble3.DOFade(1f, tweenDuration);
+        MovingCoinImageDouble4.DOFade(1f, tweenDuration);
+        MovingCoinImageDouble5.DOFade(1f, tweenDuration);
+        MovingCoinImageDoubleReference.DOFade(1f, tweenDuration);
     }
 
     public void ShowProgressMeter()

@@ -268,16 +268,16 @@ public partial class UIManager : MonoBehaviour
 				}
 				// Builds the word as currently shown, with "-" for each unrevealed tile, e.g. a
 				// word with only its first two of four letters revealed gives "AB--".
-				string w1 = string.Empty;
+				string shownWord = string.Empty;
 				bool wordHasHintTile = true;
 				foreach (LetterTile l in w.WordLetters) {
 					if (l == null) {
 						break;
 					}
 					if (l.LetterRevealed) {
-						w1 += l.Letter;
+						shownWord += l.Letter;
 					} else {
-						w1 += "-";
+						shownWord += "-";
 					}
 					if (l.LetterHinted) {
 						wordHasHintTile = true;
@@ -293,7 +293,7 @@ public partial class UIManager : MonoBehaviour
 					}
 					// When the check accepts the word, the hint moves on to the next unfound word
 					// through findNextHint.
-					if (CheckAnswer (w1, true)) {
+					if (CheckAnswer (shownWord, true)) {
 						if(tileToHide != null) {
 							tileToHide.LetterIsLastTile = false;
 						}

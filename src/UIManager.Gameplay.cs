@@ -483,7 +483,7 @@ public partial class UIManager : MonoBehaviour
         NavLabel.gameObject.GetComponent<RectTransform>().DOAnchorPosX(-126.49f, .12f);
 
 
-        LevelInfo rLevel = LoadLevel(SelectedLevelPackIndex, SelectedPackIndex, SelectedSubLevelIndex);
+        LevelInfo level = LoadLevel(SelectedLevelPackIndex, SelectedPackIndex, SelectedSubLevelIndex);
         boardStateValues = GetSavedBoardState(SelectedLevelPackIndex, SelectedPackIndex, SelectedSubLevelIndex);
         List<string> SaveWordsStateValues = GetSavedWordsState();
 
@@ -511,16 +511,16 @@ public partial class UIManager : MonoBehaviour
 
 
         // A level with no words leaves the title set but builds no board, camera or ad timer.
-        if (rLevel.WordsToFind.Count == 0)
+        if (level.WordsToFind.Count == 0)
         {
             return;
         }
 
         // The array gets 4 spare columns and rows so a floater word placed past the default width
         // still has room, e.g. a 5x5 level gives a 9x9 array.
-        m_allGamePieces = new LetterTile[rLevel.GridWidth + 4, rLevel.GridHeight + 4];
+        m_allGamePieces = new LetterTile[level.GridWidth + 4, level.GridHeight + 4];
 
-        foreach (Word w in rLevel.WordsToFind)
+        foreach (Word w in level.WordsToFind)
         {
             // A floater word first goes down in the column at GridWidthDefault + 1, with GridWidth
             // widened by 2 for the placement test. Across from the top-left is tried next, then
@@ -529,7 +529,7 @@ public partial class UIManager : MonoBehaviour
             if (w.IsFloaterWord)
             {
                 w.IsWordDirectionAcross = false;
-                w.StartPositionX = rLevel.GridWidthDefault + 1;
+                w.StartPositionX = level.GridWidthDefault + 1;
                 w.StartPositionY = 0;
                 CurrentLevel.GridWidth = CurrentLevel.GridWidthDefault + 2;
                 if (CanPlaceFloaterWord(w.WordText, new int[] { 1, 0 }, new Vector2(0, 0), false) == true)
@@ -646,17 +646,17 @@ public partial class UIManager : MonoBehaviour
         // Words that are not floaters come first, then the longest, then the word whose first tile
         // has the fewest neighbours; index 0 of this order gets the hintable, last-tile and
         // butterfly marks below.
-        var sortedWords = rLevel.WordsToFind.OrderBy(p => p.IsFloaterWord).ThenByDescending(p => p.WordText.Length).ThenBy(p => p.WordLetters[0].CrossTiles);
+        var sortedWords = level.WordsToFind.OrderBy(p => p.IsFloaterWord).ThenByDescending(p => p.WordText.Length).ThenBy(p => p.WordLetters[0].CrossTiles);
 
-        rLevel.WordsToFind = sortedWords.ToList();
+        level.WordsToFind = sortedWords.ToList();
 
         if (boardStateValues.Count == 0)
         {
-            rLevel.WordsToFind[0].WordLetters[0].SetTileAsHintable();
+            level.WordsToFind[0].WordLetters[0].SetTileAsHintable();
 
             if (IsSubLevelCompleted(SelectedLevelPackIndex, SelectedPackIndex, SelectedSubLevelIndex) == false && SelectedLevelPackIndex > 2)
             {
-                rLevel.WordsToFind[0].WordLetters[rLevel.WordsToFind[0].WordLetters.Count - 1].LetterIsButterflyTile = true;
+                level.WordsToFind[0].WordLetters[level.WordsToFind[0].WordLetters.Count - 1].LetterIsButterflyTile = true;
             }
         }
 
@@ -664,13 +664,13 @@ public partial class UIManager : MonoBehaviour
 
         // The last-tile mark is set even on a restored board, but the restore loop below clears it
         // on every tile and sets it again only from the saved flags.
-        rLevel.WordsToFind[0].WordLetters[rLevel.WordsToFind[0].WordLetters.Count - 1].LetterIsLastTile = true;
+        level.WordsToFind[0].WordLetters[level.WordsToFind[0].WordLetters.Count - 1].LetterIsLastTile = true;
 
         if (boardStateValues.Count > 0)
         {
             LoadedGameFromSavedState = true;
 
-            foreach (Word w in rLevel.WordsToFind)
+            foreach (Word w in level.WordsToFind)
             {
                 foreach (string x in SaveWordsStateValues)
                 {

@@ -656,13 +656,13 @@ public partial class UIManager : MonoBehaviour
         
         // The previous theme is read before the new values are saved at the end. This comparison
         // is what decides whether a background fade is needed.
-        int mTheme = GetPlayerSetting("ThemeLevelPackIndex");
-        int mScenePack = GetPlayerSetting("ThemePackIndex");
+        int themeLevelPackIndex = GetPlayerSetting("ThemeLevelPackIndex");
+        int themePackIndex = GetPlayerSetting("ThemePackIndex");
 
         // The two background panels are layered. Fading BackgroundPanelOne out reveals
         // BackgroundPanelTwo, and fading it in covers Two. The new sprite always goes on whichever
         // panel will end up visible, and IsBackGroundOneVisible tracks which one that is.
-        if (LevelPackIndex != mTheme || PackIndex != mScenePack)
+        if (LevelPackIndex != themeLevelPackIndex || PackIndex != themePackIndex)
         {
             // A PackIndex outside 1 to 5 matches no case. No fade runs, so StyleLevelPacks is
             // never called on this path, yet the index is still saved below.
