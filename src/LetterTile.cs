@@ -582,11 +582,9 @@ public class LetterTile : MonoBehaviour {
 
 		Ease easeLevel = Ease.Linear;
 
-		float tweenDur = tweenDuration;
-
 		// Scaling X to 0 and then back gives a card-flip effect; the face is swapped at the
 		// midpoint, in OnScaleTweenComplete.
-		transform.DOScaleX (0f, tweenDur).OnComplete(OnScaleTweenComplete).SetEase (easeLevel);
+		transform.DOScaleX (0f, tweenDuration).OnComplete(OnScaleTweenComplete).SetEase (easeLevel);
 	}
 
 	void OnScaleTweenComplete()
@@ -624,9 +622,8 @@ public class LetterTile : MonoBehaviour {
 		HeartImageOutline.DOFade(0f, tweenDur);
 
 		Ease easeLevel = Ease.Linear;
-		float tweenDur2 = tweenDuration;
 
-		transform.DOScaleX (defaultTileScale, tweenDur2).SetEase(easeLevel);
+		transform.DOScaleX (defaultTileScale, tweenDuration).SetEase(easeLevel);
 	}
 
 	public void SetLetter(string letter) 
@@ -782,7 +779,7 @@ public class LetterTile : MonoBehaviour {
 	/// </summary>
 	public void setMatrixPosition(int y, int x)
 	{
-		matrix = new Vector2 ((float)x, (float)y);
+		matrix = new Vector2 (x, y);
 	}
 
 	public void setScreenPosition(float x, float y)

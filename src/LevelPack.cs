@@ -152,10 +152,9 @@ public class LevelPack : MonoBehaviour
 
 		ShowSubLevelPanel(button.gameObject);
 
-		int _LevelPackIndex = LevelPackIndex;
 		int PackIndex = button.GetComponent<Pack>().PackIndex;
 
-		UIStateManager.SelectedLevelPackIndex = _LevelPackIndex;
+		UIStateManager.SelectedLevelPackIndex = LevelPackIndex;
 		UIStateManager.SelectedPackIndex = PackIndex;
 		UIStateManager.SelectedMaxLevels = maxLevels;
 
@@ -770,7 +769,7 @@ public class LevelPack : MonoBehaviour
 	{
 		// Example key: group 2, pack 3 gives "LevelPack-2-Pack-3". A missing key reads 0, which
 		// means locked.
-		bool _isUnlocked = PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex) == 1 ? true : false;
+		bool isUnlocked = PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex) == 1;
 		GameObject circle = null;
 
 		switch(PackIndex) {
@@ -791,41 +790,41 @@ public class LevelPack : MonoBehaviour
 				break;
 		}
 
-		if(_isUnlocked == true) {
+		if(isUnlocked == true) {
 			circle.tag = "Untagged";
 		}
 
-		return _isUnlocked;
+		return isUnlocked;
 	}
 
 	bool IsPackComplete(int PackIndex)
 	{
-		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-Completed") == 1 ? true : false;
+		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-Completed") == 1;
 	}
 
 	bool IsSubLevelCompleted(int PackIndex, int SubLevelIndex)
 	{
 
-		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex + "-Completed") == 1 ? true : false;
+		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex + "-Completed") == 1;
 	}
 
 	bool AnimatePackAsCompleted(int PackIndex)
 	{
 
-		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-AnimateCompleted") == 1 ? true : false;
+		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-AnimateCompleted") == 1;
 	}
 
 	bool IsSubLevelUnlocked(int PackIndex, int SubLevelIndex)
 	{
 
-		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex) == 1 ? true : false;
+		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex) == 1;
 	}
 	bool IsSubLevelSelected(int PackIndex, int SubLevelIndex)
 	{
 
 		// The selection is stored as "group-pack-sublevel", for example "2-3-4". Only one
 		// sub-level across all groups can match.
-		return PlayerPrefs.GetString("Sublevel-Selected") == LevelPackIndex + "-" + PackIndex + "-" + SubLevelIndex ? true : false;
+		return PlayerPrefs.GetString("Sublevel-Selected") == LevelPackIndex + "-" + PackIndex + "-" + SubLevelIndex;
 	}
 	/// <summary>
 	/// This parameter hides the field of the same name. StylePacks passes the field itself.
@@ -833,12 +832,12 @@ public class LevelPack : MonoBehaviour
 	bool IsPackSelected(int LevelPackIndex, int PackIndex)
 	{
 
-		return PlayerPrefs.GetString("Pack-Selected") == LevelPackIndex + "-" + PackIndex ? true : false;
+		return PlayerPrefs.GetString("Pack-Selected") == LevelPackIndex + "-" + PackIndex;
 	}
 	bool IsLevelPackComplete(int LevelPackIndex)
 	{
 
-		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Completed") == 1 ? true : false;
+		return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Completed") == 1;
 	}
 	/// <summary>
 	/// Both selection helpers write SelectedLevelPackIndex and SelectedPackIndex and save at once.

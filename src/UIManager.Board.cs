@@ -79,7 +79,7 @@ public partial class UIManager : MonoBehaviour
     /// </summary>
     void SetupCamera()
     {
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         float boardWidth = CurrentLevel.GridWidth + borderSize * 2f;
         float boardHeight = CurrentLevel.GridHeight + borderSize * 2f;
         float orthographicSize = Mathf.Max(boardHeight, boardWidth / aspectRatio / 2f);

@@ -141,9 +141,7 @@ public partial class UIManager : MonoBehaviour
 
 			// time counts from the level start, so presses in its first 2.3 seconds are ignored, in
 			// both press and release.
-			float timeInt = time;
-
-			if (timeInt < 2.3f) {
+			if (time < 2.3f) {
 				return;
 			}
 
@@ -178,9 +176,7 @@ public partial class UIManager : MonoBehaviour
 				return;
 			}
 
-			float timeInt = time;
-
-			if(timeInt < 2.3f) {
+			if(time < 2.3f) {
 				return;
 			}
 

@@ -119,7 +119,7 @@ public partial class UIManager : MonoBehaviour
 
     bool IsLevelPackComplete(int LevelPackIndex)
     {
-        return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Completed") == 1 ? true : false;
+        return PlayerPrefs.GetInt("LevelPack-" + LevelPackIndex + "-Completed") == 1;
     }
 
     IEnumerator RewardCoins(bool isAdReward, bool animateNextPack, int coinsToReward = 25, float coinTweenDuration = .7f, float delayTime = 0.2f)
@@ -169,7 +169,6 @@ public partial class UIManager : MonoBehaviour
 
     IEnumerator WaveMove(bool isAdReward, Transform obj, Vector3 origin, Vector3 dest, float totalTimeToMove, int coinsToReward, bool loadNextOnComplete = false, bool animateNextPack = false)
     {
-        float distance = (dest - origin).magnitude;
         // Starting one frame back makes the first pass land on time zero at the origin.
         float timeElapsed = -Time.deltaTime;
         float fraction = 0f;
@@ -221,7 +220,6 @@ public partial class UIManager : MonoBehaviour
 
     IEnumerator WaveMoveButterfly(Transform obj, Vector3 origin, Vector3 dest, float totalTimeToMove, int coinsToReward)
     {
-        float distance = (dest - origin).magnitude;
         float timeElapsed = -Time.deltaTime;
         float fraction = 0f;
 
@@ -326,11 +324,11 @@ public partial class UIManager : MonoBehaviour
 
     bool IsPackComplete(int PackIndex)
     {
-        return PlayerPrefs.GetInt("LevelPack-" + SelectedLevelPackIndex + "-Pack-" + PackIndex + "-Completed") == 1 ? true : false;
+        return PlayerPrefs.GetInt("LevelPack-" + SelectedLevelPackIndex + "-Pack-" + PackIndex + "-Completed") == 1;
     }
     bool IsSubLevelCompleted(int PackIndex, int SubLevelIndex)
     {
-        return PlayerPrefs.GetInt("LevelPack-" + SelectedLevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex + "-Completed") == 1 ? true : false;
+        return PlayerPrefs.GetInt("LevelPack-" + SelectedLevelPackIndex + "-Pack-" + PackIndex + "-SubLevel-" + SubLevelIndex + "-Completed") == 1;
     }
 
     // Used in UI Event: OnClick
@@ -588,7 +586,7 @@ public partial class UIManager : MonoBehaviour
                         letterTile.GetComponent<LetterTile>().SetLetter(l.ToString().ToUpper());
                         letterTile.GetComponent<LetterTile>().LetterFloater = w.IsFloaterWord;
 
-                        PlaceGamePiece(letterTile.GetComponent<LetterTile>(), (int)x, (int)y);
+                        PlaceGamePiece(letterTile.GetComponent<LetterTile>(), x, y);
 
                         letterTile.transform.parent = Board;
                         w.WordLetters.Add(letterTile.GetComponent<LetterTile>());

@@ -230,7 +230,7 @@ public partial class UIManager : MonoBehaviour {
     if(Application.platform == RuntimePlatform.IPhonePlayer && DeviceDiagonalSizeInInches() > 6.5f)
     {
       RectTransform copyrightLabel = GameObject.Find("CopyrightCC").GetComponent<RectTransform>();
-      float screenAspect = (float)Screen.width / (float) Screen.height;
+      float screenAspect = (float)Screen.width / Screen.height;
       // iPhone XS Max Plus 19.5:9 = 0.46153846153 / 2.16666666677
       // iPhone X 19.5:9
       // iPhone 8 Plus 16:9 = 0.56250000000 / 1.77777777778
@@ -558,9 +558,8 @@ public partial class UIManager : MonoBehaviour {
   }
   public bool IsSoundEffectsEnabled() {
     const string SOUNDEFFECTS_VOLUME_OPTION = "SoundEffectsVolumne";
-    // Evaluates to 1, so a missing key means enabled; the key is then written as 1 so later reads
-    // find it.
-    int value = (int)Mathf.Clamp(1, 0, 1);
+    // A missing key means enabled; the key is then written as 1 so later reads find it.
+    int value = 1;
     if (PlayerPrefs.HasKey(SOUNDEFFECTS_VOLUME_OPTION)) {
       value = PlayerPrefs.GetInt(SOUNDEFFECTS_VOLUME_OPTION);
     }else {
@@ -575,7 +574,7 @@ public partial class UIManager : MonoBehaviour {
   }
   public bool IsAmbienceEnabled() {
     const string AMBIENCE_VOLUME_OPTION = "AmbienceVolumne";
-    int value = (int)Mathf.Clamp(1, 0, 1);
+    int value = 1;
     if (PlayerPrefs.HasKey(AMBIENCE_VOLUME_OPTION)) {
       value = PlayerPrefs.GetInt(AMBIENCE_VOLUME_OPTION);
     } else {
@@ -587,7 +586,7 @@ public partial class UIManager : MonoBehaviour {
   }
   public bool IsHapticsEnabled() {
     const string HAPTICS_OPTION = "Haptics";
-    int value = (int)Mathf.Clamp(1, 0, 1);
+    int value = 1;
     if (PlayerPrefs.HasKey(HAPTICS_OPTION)) {
       value = PlayerPrefs.GetInt(HAPTICS_OPTION);
     } else {
